@@ -631,8 +631,8 @@ public class CardsControler : MonoBehaviour
                 posInArrayCardsFull++;
                 leftCards--;
 
-                // The sprite is only refreshed while more than one card is left.
-                if (leftCards > 1)
+                // The sprite is refreshed while any card is left.
+                if (leftCards > 0)
                 {
                     //On montre une autre carte sur la pile
                     imgDonne.sprite = CardsSpriteReturn(arrayCardsFull[posInArrayCardsFull]);
