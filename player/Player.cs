@@ -89,12 +89,13 @@ public static class Player
         }
         Image image = transform.GetComponent<Image>();
         Text text = transform.GetComponent<Text>();
-        if (image != null || text != null)
+        string shown = image != null
+            ? (image.enabled ? image.sprite?.name ?? "none" : "hidden")
+                + (image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture) : "") + Colour(image.color)
+            : text != null ? "\"" + text.text + "\"" + Colour(text.color) : null;
+        if (shown != null)
         {
-            Console.WriteLine(indent + transform.gameObject.name + ": " + (image == null
-                ? "\"" + text.text + "\"" + Colour(text.color)
-                : (image.enabled ? image.sprite?.name ?? "none" : "hidden")
-                    + (image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture) : "") + Colour(image.color)));
+            Console.WriteLine(indent + transform.gameObject.name + ": " + shown);
             indent += "  ";
         }
         for (int i = 0; i < transform.childCount; i++)

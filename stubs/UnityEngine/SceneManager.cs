@@ -49,9 +49,13 @@ namespace UnityEngine.SceneManagement
         {
             LoadRequestedScene();
             double end = clock + seconds;
-            while (routines.Count > 0 && routines.MinBy(r => (r.due, r.order)).due <= end)
+            while (routines.Count > 0)
             {
                 var next = routines.MinBy(r => (r.due, r.order));
+                if (next.due > end)
+                {
+                    break;
+                }
                 routines.Remove(next);
                 clock = next.due;
                 Resume(next.routine);
