@@ -29,7 +29,7 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             Transform transform = ((GameObject)obj).transform;
-            (transform.parent?.children ?? SceneManager.GetActiveScene().roots).Remove(transform);
+            transform.siblings.Remove(transform);
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -91,15 +91,18 @@ namespace UnityEngine
         private Transform parentTransform;
         public Vector3 position;
 
+        /// <summary>The parent's children, or the scene's roots for an object without a parent.</summary>
+        internal List<Transform> siblings => parentTransform?.children ?? SceneManager.GetActiveScene().roots;
+
         /// <summary>Setting it moves the object under the new parent, or to the scene's roots for null.</summary>
         public Transform parent
         {
             get => parentTransform;
             set
             {
-                (parentTransform?.children ?? SceneManager.GetActiveScene().roots).Remove(this);
+                siblings.Remove(this);
                 parentTransform = value;
-                (value?.children ?? SceneManager.GetActiveScene().roots).Add(this);
+                siblings.Add(this);
             }
         }
 
