@@ -534,7 +534,7 @@ public class CardsControler : MonoBehaviour
                 // Example: slot 0 is covered by slots 3 and 4.
                 tmpButton = GameObject.Find(GetButtonNameByIndex(indexButton + 3)).GetComponent<Image>();
                 Image tmpButton2 = GameObject.Find(GetButtonNameByIndex(indexButton + 4)).GetComponent<Image>();
-                if (tmpButton.enabled && tmpButton2.enabled)
+                if (tmpButton.enabled || tmpButton2.enabled)
                 {
                     isOk = false;
                 }
@@ -549,7 +549,7 @@ public class CardsControler : MonoBehaviour
             case 17:
                 tmpButton = GameObject.Find(GetButtonNameByIndex(indexButton + 4)).GetComponent<Image>();
                 tmpButton2 = GameObject.Find(GetButtonNameByIndex(indexButton + 5)).GetComponent<Image>();
-                if (tmpButton.enabled && tmpButton2.enabled)
+                if (tmpButton.enabled || tmpButton2.enabled)
                 {
                     isOk = false;
                 }
@@ -564,7 +564,7 @@ public class CardsControler : MonoBehaviour
             case 22:
                 tmpButton = GameObject.Find(GetButtonNameByIndex(indexButton + 5)).GetComponent<Image>();
                 tmpButton2 = GameObject.Find(GetButtonNameByIndex(indexButton + 6)).GetComponent<Image>();
-                if (tmpButton.enabled && tmpButton2.enabled)
+                if (tmpButton.enabled || tmpButton2.enabled)
                 {
                     isOk = false;
                 }

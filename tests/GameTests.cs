@@ -200,7 +200,10 @@ public class GameTests
         Player.Command("click ImgCards_0_0");
         Assert.Contains("sound: error", output.ToString());
         Assert.Equal(0, GameObject.Find("ImgCards_0_0").transform.childCount);
+        // One of the two covering cards still shown keeps it covered.
         ImageOf("ImgCards_0_1").enabled = false;
+        Player.Command("click ImgCards_0_0");
+        Assert.Equal(0, GameObject.Find("ImgCards_0_0").transform.childCount);
         ImageOf("ImgCards_1_1").enabled = false;
         Player.Command("click ImgCards_0_0");
         Assert.Equal(1, GameObject.Find("ImgCards_0_0").transform.childCount);
