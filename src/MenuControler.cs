@@ -24,7 +24,7 @@ public class MenuControler : MonoBehaviour
         GameObject.Find("TextVersion").GetComponent<Text>().text = "Version : " + Application.version;
 
         //On récupère la valeur des sons
-        isPlayingSound = PlayerPrefs.GetInt("dravotor_sound") == 0 ? false : true;
+        isPlayingSound = PlayerPrefs.GetInt("dravotor_sound", 1) == 0 ? false : true;
 
         //on change l'image du son
         GameObject.Find("ImgSound").GetComponent<Image>().sprite = isPlayingSound ? spButton[2] : spButton[8];

@@ -10,7 +10,7 @@ public class SoundControler : MonoBehaviour
     void Awake()
     {
         //On vérifie si le son est activé au lancement du jeu
-        if (PlayerPrefs.GetInt("dravotor_sound") == 0)
+        if (PlayerPrefs.GetInt("dravotor_sound", 1) == 0)
         {
             //Alors on met en mute toutes les sources audio
             audioListe = FindObjectsOfType<AudioSource>();

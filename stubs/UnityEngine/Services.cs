@@ -17,9 +17,9 @@ namespace UnityEngine
                 : new Dictionary<string, int>();
         }
 
-        public static int GetInt(string key)
+        public static int GetInt(string key, int defaultValue = 0)
         {
-            return Read().TryGetValue(key, out int value) ? value : 0;
+            return Read().TryGetValue(key, out int value) ? value : defaultValue;
         }
 
         public static void SetInt(string key, int value)
