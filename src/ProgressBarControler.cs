@@ -42,6 +42,8 @@ public class ProgressBarControler : MonoBehaviour
     //coroutine pour changer le prochain scene
     IEnumerator Pause()
     {
+        // The bar is full at the starting value.
+        float maxVal = startVal;
         // One tick per second; the loop ends at zero and triggers the game over scene.
         while (startVal > 0)
         {
@@ -54,9 +56,7 @@ public class ProgressBarControler : MonoBehaviour
 
             //On rempli l'image
             float calc_fractions = ((float)startVal);
-            // The divisor is fixed at 120, so a startVal above 120 would overfill the bar at
-            // first.
-            pbImage.fillAmount = calc_fractions / 120;
+            pbImage.fillAmount = calc_fractions / maxVal;
 
             //On change la couleur si la timer atteint 20 secondes
             if (startVal <= 20)
