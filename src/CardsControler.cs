@@ -124,17 +124,17 @@ public class CardsControler : MonoBehaviour
     public void BtnClick(int numberButton)
     {
         Image tmpButton;
-        string valueInArrayCardsFull = GetButtonNameByIndex(numberButton);
+        string nameButton = GetButtonNameByIndex(numberButton);
 
         // Board cards covered by cards still shown cannot be picked; the draw pile card has no
         // such check.
         if (CheckIfCanSelectedButton(numberButton))
         {
             //On trouve le button suivant son nom
-            tmpButton = GameObject.Find(valueInArrayCardsFull).GetComponent<Image>();
+            tmpButton = GameObject.Find(nameButton).GetComponent<Image>();
 
             //On aperçoit plus ou on aperçoit plus la carte sélectionnée
-            SelectedUnselectedCards(valueInArrayCardsFull, tmpButton);
+            SelectedUnselectedCards(nameButton, tmpButton);
 
             //On vérifie si le total donne 11
             int intValue = CheckIf11Up();
@@ -325,98 +325,98 @@ public class CardsControler : MonoBehaviour
     /// </summary>
     private string GetButtonNameByIndex(int index)
     {
-        string valueInArrayCardsFull = "";
+        string nameButton = "";
         switch (index)
         {
             case 0:
-                valueInArrayCardsFull = "ImgCards_0_0";
+                nameButton = "ImgCards_0_0";
                 break;
             case 1:
-                valueInArrayCardsFull = "ImgCards_1_0";
+                nameButton = "ImgCards_1_0";
                 break;
             case 2:
-                valueInArrayCardsFull = "ImgCards_2_0";
+                nameButton = "ImgCards_2_0";
                 break;
             case 3:
-                valueInArrayCardsFull = "ImgCards_0_1";
+                nameButton = "ImgCards_0_1";
                 break;
             case 4:
-                valueInArrayCardsFull = "ImgCards_1_1";
+                nameButton = "ImgCards_1_1";
                 break;
             case 5:
-                valueInArrayCardsFull = "ImgCards_2_1";
+                nameButton = "ImgCards_2_1";
                 break;
             case 6:
-                valueInArrayCardsFull = "ImgCards_3_1";
+                nameButton = "ImgCards_3_1";
                 break;
             case 7:
-                valueInArrayCardsFull = "ImgCards_4_1";
+                nameButton = "ImgCards_4_1";
                 break;
             case 8:
-                valueInArrayCardsFull = "ImgCards_5_1";
+                nameButton = "ImgCards_5_1";
                 break;
             case 9:
-                valueInArrayCardsFull = "ImgCards_0_2";
+                nameButton = "ImgCards_0_2";
                 break;
             case 10:
-                valueInArrayCardsFull = "ImgCards_1_2";
+                nameButton = "ImgCards_1_2";
                 break;
             case 11:
-                valueInArrayCardsFull = "ImgCards_2_2";
+                nameButton = "ImgCards_2_2";
                 break;
             case 12:
-                valueInArrayCardsFull = "ImgCards_3_2";
+                nameButton = "ImgCards_3_2";
                 break;
             case 13:
-                valueInArrayCardsFull = "ImgCards_4_2";
+                nameButton = "ImgCards_4_2";
                 break;
             case 14:
-                valueInArrayCardsFull = "ImgCards_0_3";
+                nameButton = "ImgCards_0_3";
                 break;
             case 15:
-                valueInArrayCardsFull = "ImgCards_1_3";
+                nameButton = "ImgCards_1_3";
                 break;
             case 16:
-                valueInArrayCardsFull = "ImgCards_2_3";
+                nameButton = "ImgCards_2_3";
                 break;
             case 17:
-                valueInArrayCardsFull = "ImgCards_3_3";
+                nameButton = "ImgCards_3_3";
                 break;
             case 18:
-                valueInArrayCardsFull = "ImgCards_0_4";
+                nameButton = "ImgCards_0_4";
                 break;
             case 19:
-                valueInArrayCardsFull = "ImgCards_1_4";
+                nameButton = "ImgCards_1_4";
                 break;
             case 20:
-                valueInArrayCardsFull = "ImgCards_2_4";
+                nameButton = "ImgCards_2_4";
                 break;
             case 21:
-                valueInArrayCardsFull = "ImgCards_3_4";
+                nameButton = "ImgCards_3_4";
                 break;
             case 22:
-                valueInArrayCardsFull = "ImgCards_4_4";
+                nameButton = "ImgCards_4_4";
                 break;
             case 23:
-                valueInArrayCardsFull = "ImgCards_0_5";
+                nameButton = "ImgCards_0_5";
                 break;
             case 24:
-                valueInArrayCardsFull = "ImgCards_1_5";
+                nameButton = "ImgCards_1_5";
                 break;
             case 25:
-                valueInArrayCardsFull = "ImgCards_2_5";
+                nameButton = "ImgCards_2_5";
                 break;
             case 26:
-                valueInArrayCardsFull = "ImgCards_3_5";
+                nameButton = "ImgCards_3_5";
                 break;
             case 27:
-                valueInArrayCardsFull = "ImgCards_4_5";
+                nameButton = "ImgCards_4_5";
                 break;
             case 28:
-                valueInArrayCardsFull = "ImgCards_5_5";
+                nameButton = "ImgCards_5_5";
                 break;
         }
-        return valueInArrayCardsFull;
+        return nameButton;
     }
 
     /// <summary>
