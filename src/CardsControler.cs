@@ -194,14 +194,11 @@ public class CardsControler : MonoBehaviour
         // card.
         if(leftCards == 1)
         {
-            BtnPass_Enabled();
+            BtnPass_Disabled();
         }
     }
 
-    /// <summary>
-    /// Despite its name this disables the pass button and shows its inactive sprite.
-    /// </summary>
-    private void BtnPass_Enabled()
+    private void BtnPass_Disabled()
     {
         GameObject tmpButton = GameObject.Find("BtnPass");
         tmpButton.GetComponent<Button>().enabled = false;
@@ -644,7 +641,7 @@ public class CardsControler : MonoBehaviour
                 }
                 if(leftCards == 1)
                 {
-                    BtnPass_Enabled();
+                    BtnPass_Disabled();
                 }
 
                 //On vérifie si une image est aperçus
