@@ -55,8 +55,7 @@ public class ProgressBarControler : MonoBehaviour
             pbText.text = string.Format("{0:00}:{1:00}", (startVal / 60) % 60, startVal % 60);
 
             //On rempli l'image
-            float calc_fractions = ((float)startVal);
-            pbImage.fillAmount = calc_fractions / maxVal;
+            pbImage.fillAmount = startVal / maxVal;
 
             //On change la couleur si la timer atteint 20 secondes
             if (startVal <= 20)
