@@ -278,7 +278,7 @@ public class CardsControler : MonoBehaviour
         Image tmpButton;
         // Clears every marker and selection place; names must still resolve to active objects for
         // Find to succeed.
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < arrayCardsSelected.Length; i++)
         {
             if(arrayCardsSelected[i] != "")
             {
@@ -294,7 +294,7 @@ public class CardsControler : MonoBehaviour
 
     private int GetFreePlaceCardsSelected()
     {
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < arrayCardsSelected.Length; i++)
         {
             if (arrayCardsSelected[i] == "")
             {
@@ -306,7 +306,7 @@ public class CardsControler : MonoBehaviour
 
     private int FindValuePlaceCardsSelected(string value)
     {
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < arrayCardsSelected.Length; i++)
         {
             if (arrayCardsSelected[i] == value)
             {
